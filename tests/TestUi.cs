@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace tests
+{
+    /// <summary>
+    /// Helpers for driving forms: private members by name, and modal dialogs answered by a timer.
+    /// </summary>
+    static class TestUi
+    {
+        public static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        public static void Click(object form, string button)
+        {
+            Get<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs act; each modal form that it opens is handed to answer and then closed. Returns the
+        /// text of those dialogs: for a message box, every string it holds.
+        /// </summary>
+        public static List<string> WithDialogs(Action act, Action<Form> answer = null)
+        {
+            var texts = new List<string>();
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f)).ToList())
+                {
+                    texts.Add(f.Text + "|" + string.Join("|", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                        .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f))));
+                    answer?.Invoke(f);
+                    if (f.Visible) f.Close();
+                }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Dispose(); }
+            return texts;
+        }
+    }
+}
