@@ -9,7 +9,7 @@ namespace polarTools
     /// Draws frequency and time charts into caller-supplied device coordinates. The Matrix3 fields
     /// must be set before any Add* call, and the axis fields must agree with those matrices.
     /// </summary>
-    public class DrawChart
+    public partial class DrawChart
     {
         /// <summary>
         /// Main Case public variabls used for setting up graph parameters
