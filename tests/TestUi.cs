@@ -33,12 +33,14 @@ namespace tests
         public static List<string> WithDialogs(Action act, Action<Form> answer = null)
         {
             var texts = new List<string>();
+            // A form is answered once, though an answer may open dialogs of its own.
             var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f)).ToList())
                 {
+                    before.Add(f);
                     texts.Add(f.Text + "|" + string.Join("|", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                         .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f))));
                     answer?.Invoke(f);

@@ -1,4 +1,4 @@
-namespace phase_filter_lt.Properties {
+namespace filterHose.Properties {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -37,6 +37,16 @@ namespace phase_filter_lt.Properties {
             }
             set {
                 resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap brilano {
+            get {
+                object obj = ResourceManager.GetObject("brilano", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }

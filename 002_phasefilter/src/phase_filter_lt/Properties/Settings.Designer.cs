@@ -1,4 +1,4 @@
-namespace phase_filter_lt.Properties
+namespace filterHose.Properties
 {
 
 
