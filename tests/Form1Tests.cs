@@ -27,7 +27,7 @@ namespace tests
         /// <summary>
         /// Manual Input opened by its button: rows typed in, Convert, then Send.
         /// </summary>
-        static void SendResponse(Form1 f, params double[][] rows)
+        internal static void SendResponse(Form1 f, params double[][] rows)
         {
             TestUi.WithDialogs(() => TestUi.Click(f, "btn_manualInput"), d =>
             {

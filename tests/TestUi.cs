@@ -27,8 +27,8 @@ namespace tests
         }
 
         /// <summary>
-        /// Runs act; each modal form that it opens is handed to answer and then closed. Returns the
-        /// text of those dialogs: for a message box, every string it holds.
+        /// Runs act; each modal form that it opens is handed to answer, which closes it, or else
+        /// closed. Returns the text of those dialogs: for a message box, every string it holds.
         /// </summary>
         public static List<string> WithDialogs(Action act, Action<Form> answer = null)
         {
@@ -43,8 +43,8 @@ namespace tests
                     before.Add(f);
                     texts.Add(f.Text + "|" + string.Join("|", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
                         .Where(x => x.FieldType == typeof(string)).Select(x => (string)x.GetValue(f))));
-                    answer?.Invoke(f);
-                    if (f.Visible) f.Close();
+                    if (answer == null) f.Close();
+                    else answer(f);
                 }
             };
             timer.Start();

@@ -21,6 +21,9 @@ namespace filterHose
         }
 
         private System.Windows.Forms.Button btn_manualInput;
+        private System.Windows.Forms.Button btn_target;
+        private System.Windows.Forms.Button btn_timeGraph;
+        private System.Windows.Forms.Button btn_nyquist;
         public System.Windows.Forms.CheckBox cb_minPhase;
         private System.Windows.Forms.PictureBox pb_time;
         private System.Windows.Forms.PictureBox pb_freq;
@@ -33,6 +36,9 @@ namespace filterHose
         private void InitializeComponent()
         {
             this.btn_manualInput = new System.Windows.Forms.Button();
+            this.btn_target = new System.Windows.Forms.Button();
+            this.btn_timeGraph = new System.Windows.Forms.Button();
+            this.btn_nyquist = new System.Windows.Forms.Button();
             this.cb_minPhase = new System.Windows.Forms.CheckBox();
             this.pb_time = new System.Windows.Forms.PictureBox();
             this.pb_freq = new System.Windows.Forms.PictureBox();
@@ -49,6 +55,36 @@ namespace filterHose
             this.btn_manualInput.Text = "Manual Input...";
             this.btn_manualInput.UseVisualStyleBackColor = true;
             this.btn_manualInput.Click += new System.EventHandler(this.btn_manualInput_Click);
+            // 
+            // btn_target
+            // 
+            this.btn_target.Location = new System.Drawing.Point(115, 8);
+            this.btn_target.Name = "btn_target";
+            this.btn_target.Size = new System.Drawing.Size(90, 23);
+            this.btn_target.TabIndex = 1;
+            this.btn_target.Text = "Target...";
+            this.btn_target.UseVisualStyleBackColor = true;
+            this.btn_target.Click += new System.EventHandler(this.btn_target_Click);
+            // 
+            // btn_timeGraph
+            // 
+            this.btn_timeGraph.Location = new System.Drawing.Point(210, 8);
+            this.btn_timeGraph.Name = "btn_timeGraph";
+            this.btn_timeGraph.Size = new System.Drawing.Size(90, 23);
+            this.btn_timeGraph.TabIndex = 2;
+            this.btn_timeGraph.Text = "Time Graph...";
+            this.btn_timeGraph.UseVisualStyleBackColor = true;
+            this.btn_timeGraph.Click += new System.EventHandler(this.btn_timeGraph_Click);
+            // 
+            // btn_nyquist
+            // 
+            this.btn_nyquist.Location = new System.Drawing.Point(305, 8);
+            this.btn_nyquist.Name = "btn_nyquist";
+            this.btn_nyquist.Size = new System.Drawing.Size(90, 23);
+            this.btn_nyquist.TabIndex = 3;
+            this.btn_nyquist.Text = "Nyquist...";
+            this.btn_nyquist.UseVisualStyleBackColor = true;
+            this.btn_nyquist.Click += new System.EventHandler(this.btn_nyquist_Click);
             // 
             // cb_minPhase
             // 
@@ -89,6 +125,9 @@ namespace filterHose
             this.Controls.Add(this.pb_freq);
             this.Controls.Add(this.pb_time);
             this.Controls.Add(this.cb_minPhase);
+            this.Controls.Add(this.btn_nyquist);
+            this.Controls.Add(this.btn_timeGraph);
+            this.Controls.Add(this.btn_target);
             this.Controls.Add(this.btn_manualInput);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;

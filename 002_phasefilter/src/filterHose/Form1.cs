@@ -94,8 +94,6 @@ namespace filterHose
                 else
                     prepareTimeData(id, h);
                 Draw2Screen(id);
-                if (id % 2 == 1)
-                    nyqs[id / 2]?.SyncWithFR();
             }
         }
 
@@ -207,13 +205,16 @@ namespace filterHose
         }
 
         /// <summary>
-        /// Draws chart id into its picture box.
+        /// Draws chart id into its picture box; the Nyquist window of a frequency chart follows,
+        /// so that its arrow moves with the marker.
         /// </summary>
         public void Draw2Screen(int id)
         {
             Image old = pbs[id].Image;
             pbs[id].Image = drawChart(id, 1);
             old?.Dispose();
+            if (id % 2 == 1)
+                nyqs[id / 2]?.SyncWithFR();
         }
 
         /// <summary>
@@ -258,6 +259,34 @@ namespace filterHose
                 fRI = mi.fRITarget;
             }
             prepareGraphData(new int[] { 0, 1 });
+        }
+
+        private void btn_target_Click(object sender, EventArgs e)
+        {
+            using (targetControl tc = new targetControl(this))
+                tc.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// The time graph's spinners throw on a value outside their range, so the amplitude
+        /// range is the larger of the time chart's two bounds.
+        /// </summary>
+        private void btn_timeGraph_Click(object sender, EventArgs e)
+        {
+            float maxAmp = Math.Max(Math.Abs(dcs[0].Y1Max), Math.Abs(dcs[0].Y1Min));
+            new tmGraphicControl(this, 0, (float)N / fs, maxAmp).Show(this);
+        }
+
+        private void btn_nyquist_Click(object sender, EventArgs e)
+        {
+            if (nyqs[0] == null)
+            {
+                nyqs[0] = new Nyquist(this, 1);
+                nyqs[0].Show(this);
+            }
+            nyqs[0].BringToFront();
+            dcs[1].ShowTrigonometric = true;
+            Draw2Screen(1);
         }
 
         private void cb_minPhase_CheckedChanged(object sender, EventArgs e)
