@@ -52,17 +52,6 @@ namespace tests
             return new DataSeries(pa);
         }
 
-        static Bitmap Draw(Action<Graphics> draw)
-        {
-            var bmp = new Bitmap(rect.Width, rect.Height);
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.Clear(Color.White);
-                draw(g);
-            }
-            return bmp;
-        }
-
         static bool Near(Bitmap bmp, Color c, float x, float y, int d = 2)
         {
             for (int i = -d; i <= d; i++)
@@ -71,27 +60,18 @@ namespace tests
             return false;
         }
 
-        static int Count(Bitmap bmp, Color c)
-        {
-            int n = 0;
-            for (int x = 0; x < bmp.Width; x++)
-                for (int y = 0; y < bmp.Height; y++)
-                    if (bmp.GetPixel(x, y).ToArgb() == c.ToArgb()) n++;
-            return n;
-        }
-
         [Fact]
         public void PascalChartPutsRealAndImaginaryPartsOnItsAxes()
         {
             DrawChart dc = Chart(true);
             // (0.55, 0.55) Pa: 20 + 1.65 * 460 / 2.2 = 365 across, 500 - 20 - 345 = 135 down.
             DataSeries ds = Series(new double[] { 0, 0, 0, 0 }, new double[] { 0, 45, 0.55, 0.55 }, new double[] { 0, 0, 0.55, 0 });
-            Bitmap line = Draw(g => dc.DrawNyquist(g, ds, 0, 0, 2, true, true));
+            Bitmap line = TestUi.Draw(rect, g => dc.DrawNyquist(g, ds, 0, 0, 2, true, true));
             Assert.True(Near(line, Color.Red, 250 + 57.5f, 250 - 57.5f));
             Assert.True(Near(line, Color.Red, 365, 182));
             Assert.False(Near(line, Color.Red, 150, 150));
 
-            Bitmap marker = Draw(g => dc.DrawNyquistTrigono(g, ds, 1, Color.Blue, Color.Lime, true));
+            Bitmap marker = TestUi.Draw(rect, g => dc.DrawNyquistTrigono(g, ds, 1, Color.Blue, Color.Lime, true));
             Assert.True(Near(marker, Color.Blue, 365, 135));
             Assert.False(Near(marker, Color.Blue, 380, 100));
             // The 45° arc, 30 px round the origin.
@@ -106,17 +86,17 @@ namespace tests
             // 7 px a dB round the centre (250, 250): 80 dB at 90° is 140 px up; 100 dB is held on
             // the 90 dB ring and 50 dB at the centre.
             DataSeries ds = Series(new double[] { 80, 90, 0, 1 }, new double[] { 100, 0, 1, 0 }, new double[] { 50, 0, 1, 0 });
-            Bitmap line = Draw(g => dc.DrawNyquist(g, ds, 0, 0, 2, true, false));
+            Bitmap line = TestUi.Draw(rect, g => dc.DrawNyquist(g, ds, 0, 0, 2, true, false));
             Assert.True(Near(line, Color.Red, 250 + 105, 250 - 70));
             Assert.True(Near(line, Color.Red, 250 + 105, 250));
             Assert.False(Near(line, Color.Red, 470, 250));
 
             // Only bins 1..2 between minIndex and maxIndex without "show all".
-            Bitmap part = Draw(g => dc.DrawNyquist(g, ds, 0, 1, 5, false, false));
+            Bitmap part = TestUi.Draw(rect, g => dc.DrawNyquist(g, ds, 0, 1, 5, false, false));
             Assert.False(Near(part, Color.Red, 250 + 105, 250 - 70));
             Assert.True(Near(part, Color.Red, 250 + 105, 250));
 
-            Bitmap marker = Draw(g => dc.DrawNyquistTrigono(g, ds, 0, Color.Blue, Color.Lime, false));
+            Bitmap marker = TestUi.Draw(rect, g => dc.DrawNyquistTrigono(g, ds, 0, Color.Blue, Color.Lime, false));
             Assert.True(Near(marker, Color.Blue, 250, 110));
             Assert.True(Near(marker, Color.Lime, 250 + 30 * (float)Math.Cos(Math.PI / 4), 250 - 30 * (float)Math.Sin(Math.PI / 4), 1));
         }
@@ -129,19 +109,19 @@ namespace tests
             {
                 DrawChart dc = Chart(pascal);
                 dc.Y1Color = Color.Red;
-                Bitmap bmp = Draw(g =>
+                Bitmap bmp = TestUi.Draw(rect, g =>
                 {
                     dc.DrawNyquist(g, empty, 0, 0, 0, true, pascal);
                     if (pascal) dc.DrawLinearChartNyquist(g);
                     else dc.Draw2DPolarChartNyquist(g, Color.Blue, Color.Lime);
                     dc.DrawNyquistTrigono(g, empty, 3, Color.Red, Color.Red, pascal);
                 });
-                Assert.Equal(0, Count(bmp, Color.Red));
-                Assert.True(Count(bmp, Color.White) < 500 * 500 - 1000);
+                Assert.Equal(0, TestUi.Count(bmp, Color.Red));
+                Assert.True(TestUi.Count(bmp, Color.White) < 500 * 500 - 1000);
                 if (!pascal)
                 {
-                    Assert.True(Count(bmp, Color.Blue) > 0);
-                    Assert.True(Count(bmp, Color.Lime) > 0);
+                    Assert.True(TestUi.Count(bmp, Color.Blue) > 0);
+                    Assert.True(TestUi.Count(bmp, Color.Lime) > 0);
                 }
             }
         }

@@ -16,22 +16,13 @@ namespace tests
     /// </summary>
     public class Form1WindowsTests
     {
-        static int Count(Image img, Color c)
-        {
-            var bmp = (Bitmap)img;
-            int n = 0;
-            for (int x = 0; x < bmp.Width; x++)
-                for (int y = 0; y < bmp.Height; y++)
-                    if (bmp.GetPixel(x, y).ToArgb() == c.ToArgb()) n++;
-            return n;
-        }
 
         [Fact]
         public void TargetDialogSetsTheBandAndRedraws()
         {
             using (Form1 f = Form1Tests.WithResponse())
             {
-                Assert.True(Count(f.pbs[1].Image, f.dcs[1].Y2Color) > 0);
+                Assert.True(TestUi.Count(f.pbs[1].Image, f.dcs[1].Y2Color) > 0);
                 bool closedByOk = false;
                 TestUi.WithDialogs(() => TestUi.Click(f, "btn_target"), d =>
                 {
@@ -52,7 +43,7 @@ namespace tests
                 Assert.Equal(2000, f.targetf1);
                 Assert.Equal(3, f.targetRange);
                 Assert.False(f.dcs[1].showY2);
-                Assert.Equal(0, Count(f.pbs[1].Image, f.dcs[1].Y2Color));
+                Assert.Equal(0, TestUi.Count(f.pbs[1].Image, f.dcs[1].Y2Color));
 
                 // The band 67..73 dB over 1..2 kHz is shaded; 72 dB at 1.4 kHz lies inside, 1.4 kHz at 76 dB outside.
                 DrawChart dc = f.dcs[1];
@@ -79,7 +70,7 @@ namespace tests
                 TestUi.Get<ColorDialog>(tg, "colorDialog1").Color = Color.Green;
                 TestUi.WithDialogs(() => TestUi.Click(tg, "btn_Color"), d => d.DialogResult = DialogResult.OK);
                 Assert.Equal(Color.Green.ToArgb(), f.dcs[0].Y1Color.ToArgb());
-                Assert.True(Count(f.pbs[0].Image, Color.Green) > 0);
+                Assert.True(TestUi.Count(f.pbs[0].Image, Color.Green) > 0);
 
                 tg.nud_t1.Value = 10;
                 tg.nud_t0.Value = 5;
@@ -222,7 +213,7 @@ namespace tests
                 nq.Close();
                 Assert.Null(f.nyqs[0]);
                 Assert.False(f.dcs[1].ShowTrigonometric);
-                Assert.Equal(0, Count(f.pbs[1].Image, Color.Green));
+                Assert.Equal(0, TestUi.Count(f.pbs[1].Image, Color.Green));
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,7 +8,8 @@ using System.Windows.Forms;
 namespace tests
 {
     /// <summary>
-    /// Helpers for driving forms: private members by name, and modal dialogs answered by a timer.
+    /// Helpers for driving forms: private members by name, modal dialogs answered by a timer, and
+    /// pictures drawn into bitmaps.
     /// </summary>
     static class TestUi
     {
@@ -51,6 +53,27 @@ namespace tests
             try { act(); }
             finally { timer.Dispose(); }
             return texts;
+        }
+
+        public static Bitmap Draw(Rectangle rect, Action<Graphics> draw)
+        {
+            var bmp = new Bitmap(rect.Width, rect.Height);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                draw(g);
+            }
+            return bmp;
+        }
+
+        public static int Count(Image img, Color c)
+        {
+            var bmp = (Bitmap)img;
+            int n = 0;
+            for (int x = 0; x < bmp.Width; x++)
+                for (int y = 0; y < bmp.Height; y++)
+                    if (bmp.GetPixel(x, y).ToArgb() == c.ToArgb()) n++;
+            return n;
         }
     }
 }

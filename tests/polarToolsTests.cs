@@ -46,24 +46,13 @@ namespace tests
             return false;
         }
 
-        static Bitmap Draw(Action<Graphics> draw)
-        {
-            var bmp = new Bitmap(rect.Width, rect.Height);
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.Clear(Color.White);
-                draw(g);
-            }
-            return bmp;
-        }
-
         [Fact]
         public void FrequencyGraphDrawsTheCurveWhereTheMatricesPutIt()
         {
             DrawChart dc = Chart(true);
             // 65 dB from 20 Hz to 20 kHz; 35 Hz lies at x = 50 + 100 * log10(35 / 20) ≈ 74, 65 dB at y = 300 - 40 - 130.
             DataSeries ds = Series(3, i => new Point3((float)(Math.Log10(20) + 3.0 * i / 49), 65, 0));
-            Bitmap bmp = Draw(g => dc.AddFreqGraph(g, ds, rect));
+            Bitmap bmp = TestUi.Draw(rect, g => dc.AddFreqGraph(g, ds, rect));
             Assert.True(Has(bmp, Color.Red, 74, 130));
             Assert.False(Has(bmp, Color.Red, 74, 200));
         }
@@ -74,7 +63,7 @@ namespace tests
             DrawChart dc = Chart(false);
             // 0.6 over 0..40 ms: 6 ms lies at x = 50 + 45, 0.6 at y = 300 - 40 - 1.6 * 120.
             DataSeries ds = Series(1, i => new Point3(0.04f * i / 49, 0.6f, 0));
-            Bitmap bmp = Draw(g => dc.AddTimeGraph(g, ds, rect));
+            Bitmap bmp = TestUi.Draw(rect, g => dc.AddTimeGraph(g, ds, rect));
             Assert.True(Has(bmp, Color.Red, 95, 68));
             Assert.False(Has(bmp, Color.Red, 95, 150));
         }
@@ -84,19 +73,19 @@ namespace tests
         {
             DrawChart dc = Chart(true);
             // Target band 100..1000 Hz at 60 ± 6 dB: 300 Hz at x ≈ 168, 60 dB at y = 140.
-            Bitmap target = Draw(g => dc.AddTargetLine(g, 60, false, 100, 1000, 6, rect));
+            Bitmap target = TestUi.Draw(rect, g => dc.AddTargetLine(g, 60, false, 100, 1000, 6, rect));
             Assert.True(Has(target, Color.Lime, 168, 140));
             Assert.False(Has(target, Color.Lime, 250, 140));
             Assert.False(Has(target, Color.Lime, 168, 100));
 
             // log10 of 100..1000 Hz: x ≈ 120..220.
-            Bitmap zoom = Draw(g => dc.AddZoomRange(g, 2, 3, rect));
+            Bitmap zoom = TestUi.Draw(rect, g => dc.AddZoomRange(g, 2, 3, rect));
             Assert.True(Has(zoom, Color.Lime, 170, 100));
             Assert.False(Has(zoom, Color.Lime, 250, 100));
 
             DrawChart tc = Chart(false);
             DataSeries ws = Series(1, i => new Point3(0.02f * i / 49, 0.5f, 0));
-            Bitmap shade = Draw(g => tc.AddWindowShade(g, ws, rect, tc.mScale1, tc.mTrans1));
+            Bitmap shade = TestUi.Draw(rect, g => tc.AddWindowShade(g, ws, rect, tc.mScale1, tc.mTrans1));
             // 0..20 ms from 0 up to 0.5: between y = 140 and y = 80 left of x = 200.
             Assert.True(Has(shade, Color.Lime, 100, 110));
             Assert.False(Has(shade, Color.Lime, 100, 170));
