@@ -63,7 +63,7 @@ namespace polarTools
                 double a = ds.PointArray[1, i].Y * Math.PI / 180;
                 pt = new Point3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), 0);
             }
-            return setOrigin4Graph(pt * mTrans1 * mScale1, rect);
+            return ToDevice(pt.X, pt.Y);
         }
 
         private PointF ToDevice(float x, float y)
@@ -106,9 +106,10 @@ namespace polarTools
             g.DrawLine(Pens.DarkGray, ToDevice(XMin, y0), ToDevice(XMax, y0));
             g.DrawLine(Pens.DarkGray, ToDevice(x0, Y1Min), ToDevice(x0, Y1Max));
 
+            PointF origin = ToDevice(x0, y0);
             SizeF sz = g.MeasureString(XTitle, LabelFont);
-            g.DrawString(XTitle, LabelFont, brush, rect.Width - XOffsetR - sz.Width, ToDevice(x0, y0).Y - sz.Height - 2);
-            g.DrawString(Y1Title, LabelFont, brush, ToDevice(x0, y0).X + 2, YOffsetT);
+            g.DrawString(XTitle, LabelFont, brush, rect.Width - XOffsetR - sz.Width, origin.Y - sz.Height - 2);
+            g.DrawString(Y1Title, LabelFont, brush, origin.X + 2, YOffsetT);
             brush.Dispose();
             drawLogoWatermark(g, rect);
         }
