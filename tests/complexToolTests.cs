@@ -56,11 +56,12 @@ namespace tests
         [Fact]
         public void MinimumPhaseOfAMinimumPhaseResponseIsItsOwnPhase()
         {
-            // H(z) = (1 - 0.5 z^-1) / 0.5: the zero lies inside the unit circle and |H(0)| = 1.
+            // H(z) = 10000 (1 - 0.5 z^-1): the zero lies inside the unit circle. The gain, like a
+            // level of 80 dB re 20 µPa, only adds a constant to ln|H| and leaves the phase alone.
             int n = 256;
             var h = new freqRealImg[n / 2 + 1];
             for (int k = 0; k < h.Length; k++)
-                h[k] = new freqRealImg(48000.0 / n * k, (new cplxN(1, 0) - 0.5 * new cplxN(-2 * Math.PI * k / n)) / 0.5);
+                h[k] = new freqRealImg(48000.0 / n * k, 10000 * (new cplxN(1, 0) - 0.5 * new cplxN(-2 * Math.PI * k / n)));
             double[] expected = h.Select(b => cplxN.Phs(b.amp)).ToArray();
             double[] phase = cplxN.getMinimumPhase(h, n, 48000);
             for (int k = 0; k < h.Length; k++)

@@ -65,7 +65,7 @@ namespace tests
                 TestUi.Click(mi, "btn_preview");
                 Assert.All(mi.fRITarget, b => Assert.Equal(0, Degrees(b), 9));
                 var mags = mi.fRITarget.Select(b => new freqRealImg(b.freq, b.amp)).ToArray();
-                double[] minPhase = cplxN.getMinimumPhase(mags.Select(b => new freqRealImg(b.freq, b.amp)).ToArray(), 2048, 48000);
+                double[] minPhase = cplxN.getMinimumPhase(mags, 2048, 48000);
 
                 TestUi.Get<RadioButton>(mi, "rb_phsMin").Checked = true;
                 TestUi.Click(mi, "btn_preview");

@@ -247,12 +247,10 @@ namespace complexTool
 
         /// <summary>
         /// Takes N/2+1 bins and a full length n. Returns the imaginary part of the analytic signal
-        /// of -ln|H|. The caller's bin 0 is overwritten with zero.
+        /// of -ln|H|.
         /// </summary>
         public static double[] getMinimumPhase(freqRealImg[] fRItemp, int n, int fs)
         {
-            fRItemp[0].amp = new cplxN(0, 0);
-
             double[] amps = new double[n];
             for (int i = 0; i < fRItemp.Length; i++)
             {

@@ -371,11 +371,10 @@ namespace readMrmtFileTool
                     fRITarget[targetIdx] = new freqRealImg(outF, fRImag[fRImagPhs.Length - 1].amp);
                 }
                 // Minimum phase only replaces the phase. It is applied only when input phase is
-                // off, and it keeps the magnitude already interpolated onto the grid; it works on a
-                // copy, since getMinimumPhase overwrites bin 0.
+                // off, and it keeps the magnitude already interpolated onto the grid.
                 if (!cb_inputPhase.Checked && rb_phsMin.Checked)
                 {
-                    double[] convPhase = cplxN.getMinimumPhase(fRITarget.Select(f => new freqRealImg(f.freq, f.amp)).ToArray(), N, fs);
+                    double[] convPhase = cplxN.getMinimumPhase(fRITarget, N, fs);
                     freqRealImg[] f2 = new freqRealImg[fRITarget.Length];
                     for (int i = 0; i < fRITarget.Length; i++)
                     {

@@ -75,7 +75,7 @@ namespace filterHose
             if (fRI == null) return null;
             double[] phase = null;
             if (cb_minPhase.Checked)
-                phase = cplxN.getMinimumPhase(fRI.Select(f => new freqRealImg(f.freq, f.amp)).ToArray(), N, fs);
+                phase = cplxN.getMinimumPhase(fRI, N, fs);
             return fRI.Select((f, i) => new freqRealImg(f.freq,
                 r0 * (phase == null ? f.amp : cplxN.Mag(f.amp) * new cplxN(phase[i])))).ToArray();
         }
