@@ -55,6 +55,8 @@ namespace tests
             Bitmap bmp = TestUi.Draw(rect, g => dc.AddFreqGraph(g, ds, rect));
             Assert.True(Has(bmp, Color.Red, 74, 130));
             Assert.False(Has(bmp, Color.Red, 74, 200));
+            // The log grid's own steps leave XTick, which a time graph steps by, as it was.
+            Assert.Equal(0.004f, dc.XTick);
         }
 
         [Fact]
@@ -66,6 +68,10 @@ namespace tests
             Bitmap bmp = TestUi.Draw(rect, g => dc.AddTimeGraph(g, ds, rect));
             Assert.True(Has(bmp, Color.Red, 95, 68));
             Assert.False(Has(bmp, Color.Red, 95, 150));
+
+            // A range of zero, as of a silent signal, still draws.
+            dc.Y1Max = dc.Y1Min = 0;
+            Assert.True(System.Threading.Tasks.Task.Run(() => TestUi.Draw(rect, g => dc.AddTimeGraph(g, ds, rect))).Wait(10000));
         }
 
         [Fact]
@@ -171,6 +177,12 @@ namespace tests
             Assert.Equal(0, avg[0]);
             Assert.Equal(23.4375, avg[1], 6);
             Assert.Equal(23.4375, avg[2], 6);
+
+            // At 44.1 kHz the top bin, 22050 Hz, lies below the upper edges of the top bands, which stay 0.
+            fri = Enumerable.Range(0, 1025).Select(k => new freqRealImg(k * 22050.0 / 1024, new cplxN(1, 0))).ToArray();
+            avg = dataPrepareTool.averageTo24thOct(fri, 44100, 2048, bands);
+            Assert.Equal(1, avg[avg.Length - 2], 6);
+            Assert.Equal(0, avg[avg.Length - 1]);
         }
 
         [Fact]

@@ -93,6 +93,7 @@ namespace polarTools
                     // DrawLines needs at least two points, so a series with fewer columns throws
                     // here.
                     ggg.DrawLines(p, pf);
+                    p.Dispose();
                 }
 
                 /// for amp, y1
@@ -107,6 +108,7 @@ namespace polarTools
                     }
 
                     ggg.DrawLines(p, pf);
+                    p.Dispose();
                 }
                 #endregion
             }
@@ -142,10 +144,9 @@ namespace polarTools
             else
                 minTick = ((int)(minTick / 1000) + 1) * 1000;
 
-            // This loop writes the public XTick field. Its starting value only sets the first
-            // step, and after a frequency call it holds 10, 100 or 1000, which changes the spacing
-            // used by a later AddTimeGraph.
-            for (float i1 = minTick; i1 <= XMax; i1 += XTick)
+            // The step is local, so the public XTick that a time graph steps by is left as it was.
+            float xStep = XTick;
+            for (float i1 = minTick; i1 <= XMax; i1 += xStep)
             {
                 tp[0] = new Point3((float)Math.Log10(i1), Y1Min, 0);
                 tp[1] = new Point3((float)Math.Log10(i1), Y1Max, 0);
@@ -156,12 +157,13 @@ namespace polarTools
                 // The step grows with each decade so the lines keep a 1-2-3 pattern on the log
                 // axis. For example, 190 is followed by 200, then 300.
                 if (i1 < 200)
-                    XTick = 10;
+                    xStep = 10;
                 else if (i1 >= 200 && i1 < 2000)
-                    XTick = 100;
+                    xStep = 100;
                 else if (i1 >= 2000)
-                    XTick = 1000;
+                    xStep = 1000;
             }
+            p.Dispose();
 
             #region Writing text
             tp = new Point3[2];
@@ -287,10 +289,13 @@ namespace polarTools
             str = graphName;
             size = ggg.MeasureString(str, LogoFont);
 
-            // A graph name containing "Coefficient" is written in red. The brush for the main
-            // title is replaced here but only the last one is disposed.
+            // A graph name containing "Coefficient" is written in red, with the main title's
+            // brush disposed before it is replaced.
             if (graphName.Contains("Coefficient"))
+            {
+                brush.Dispose();
                 brush = new SolidBrush(Color.Red);
+            }
 
             ggg.DrawString(str, LogoFont, brush, rect.Width - size.Width, rect.Height - size.Height);
             brush.Dispose();
@@ -322,6 +327,7 @@ namespace polarTools
                 }
 
                 ggg.DrawLines(p, pf);
+                p.Dispose();
             }
 
             drawBGMRect(ggg, rect);
@@ -351,6 +357,7 @@ namespace polarTools
                 pf[1] = setOrigin4Graph(tp[1] * mTrans1 * mScale1, rect);
                 ggg.DrawLine(p, pf[0], pf[1]);
             }
+            p.Dispose();
 
             #region Writing text
             tp = new Point3[2];
@@ -364,13 +371,13 @@ namespace polarTools
             float max = XMax * 1000;
             // Finds a power of ten that brings XMax in milliseconds into about [10, 101]. For
             // example, XMax 2 s gives 2000 ms, which becomes 20 with mulFactor 100. A zero or
-            // negative XMax never leaves the second loop.
+            // negative XMax leaves the factor at 1.
             while (max > 101)
             {
                 max = max / 10;
                 mulFactor = mulFactor * 10;
             }
-            while (max < 10)
+            while (max > 0 && max < 10)
             {
                 max = max * 10;
                 mulFactor = mulFactor / 10;
@@ -400,14 +407,14 @@ namespace polarTools
             //draw y1-axis labels
             mulFactor = 1;
             // Brings the largest absolute Y value into about (0.99, 9.99). For example, 250 gives
-            // 2.5 with ×100. If Y1Max and Y1Min are both 0, the second loop never ends.
+            // 2.5 with ×100. If Y1Max and Y1Min are both 0, the factor stays 1.
             max = Math.Max(Math.Abs(Y1Max), Math.Abs(Y1Min));
             while (max >= 9.99)
             {
                 max = max / 10;
                 mulFactor = mulFactor * 10;
             }
-            while (max <= 0.99)
+            while (max > 0 && max <= 0.99)
             {
                 max = max * 10;
                 mulFactor = mulFactor / 10;

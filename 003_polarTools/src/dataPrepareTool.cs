@@ -288,9 +288,8 @@ namespace polarTools
             {
                 int cnt = 0;
 
-                // This scan is not bounded by fRI.Length, so the last band edge must lie below the
-                // highest bin frequency.
-                while (fRI[i].freq < fUp[j])
+                // The scan stops at the last bin, so bands above the highest bin frequency stay 0.
+                while (i < fRI.Length && fRI[i].freq < fUp[j])
                 {
                     magArr[j] += complexTool.cplxN.Mag(fRI[i].amp); // accumulate
                     i++;
