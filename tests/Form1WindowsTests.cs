@@ -161,8 +161,11 @@ namespace tests
                 PointF first = At(f, pascal, 0, true), second = At(f, pascal, 1, true);
                 PointF between = new PointF((first.X + second.X) / 2, (first.Y + second.Y) / 2);
                 Assert.True(Near(pic, line, between));
+                Image shown = TestUi.Get<PictureBox>(nq, "pb_Nyq").Image;
                 TestUi.Get<CheckBox>(nq, "cb_displayAllNyquist").Checked = false;
                 Assert.False(Near(Picture(nq), line, between));
+                // The redraw disposes the picture that it replaces.
+                Assert.Throws<ArgumentException>(() => shown.Width);
 
                 // Moving the marker box moves the main window's marker and, snapped, the arrow.
                 nq.nud_trigonometricFreq.Focus();

@@ -683,8 +683,11 @@ namespace filterHose {
 
         public void DrawNyq2Screen() {
             // A new metafile the size of the chart is made on every redraw and shown scaled in the
-            // picture box.
-            pb_Nyq.Image = metafile.NewFile("", this.CreateGraphics(), dcPascal.rect);
+            // picture box; the one it replaces is disposed.
+            Image old = pb_Nyq.Image;
+            using (Graphics g = this.CreateGraphics())
+                pb_Nyq.Image = metafile.NewFile("", g, dcPascal.rect);
+            old?.Dispose();
             Draw2Metafile(pb_Nyq.Image);
         }
 
@@ -868,7 +871,8 @@ namespace filterHose {
             polarTools.DrawChart dc = new polarTools.DrawChart();
             // EMF export draws afresh into a file-backed metafile of imageSize. Disposing it
             // completes the file.
-            using (Metafile mf = metafile.NewFile(fileName, this.CreateGraphics(), imageSize)) {
+            using (Graphics g = this.CreateGraphics())
+            using (Metafile mf = metafile.NewFile(fileName, g, imageSize)) {
                 Draw2Metafile(mf);
             }
         }
