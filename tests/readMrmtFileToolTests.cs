@@ -85,6 +85,13 @@ namespace tests
                 var texts = TestUi.WithDialogs(() => TestUi.Click(mi, "btn_preview"));
                 Assert.Contains(texts, t => t.Contains("Please check input data at Row 2"));
                 Assert.Null(mi.fRITarget);
+
+                // A frequency that is no number fails the conversion, which leaves no data to send.
+                mi.dgv1[2, 1].Value = "80";
+                TestUi.Click(mi, "btn_preview");
+                mi.dgv1[1, 1].Value = "abc";
+                TestUi.WithDialogs(() => TestUi.Click(mi, "btn_preview"));
+                Assert.Null(mi.fRITarget);
             }
         }
 

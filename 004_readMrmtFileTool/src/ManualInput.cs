@@ -65,7 +65,8 @@ namespace readMrmtFileTool
                 //先抓到剪貼簿的部分的值
                 string s = Clipboard.GetText();
                 //之後就是將剪貼簿的值以新行的方式讀出來
-                string[] lines = s.Split('\n');
+                // A trailing line break is trimmed, so that it adds no empty row.
+                string[] lines = s.TrimEnd('\r', '\n').Split('\n');
                 //找到目前焦點所在的Cell，他的Row號碼比較重大！並且取得Columns的值
                 int rowStart = dgv1.CurrentCell.RowIndex;
                 int columnStart = dgv1.CurrentCell.ColumnIndex;
@@ -195,7 +196,7 @@ namespace readMrmtFileTool
         private void btn_send_Click(object sender, EventArgs e)
         {
             // fRITarget is set only by a preview that succeeds, and it is set back to null when a
-            // check fails.
+            // check or the conversion fails.
             if (fRITarget == null)
             {
                 MessageBox.Show("No Data", this.Text);
@@ -403,6 +404,7 @@ namespace readMrmtFileTool
             }
             catch (Exception err)
             {
+                fRITarget = null;
                 MessageBox.Show(err.Message);
             }
         }

@@ -75,8 +75,10 @@ namespace readMrmtFileTool
             buttonOk.Size = new Size(50, 20);
             buttonOk.Location = new Point((form.Width - buttonOk.Width) / 2, 50);
 
-            // Clearing removes the list or number box left by the previous call before this call's
-            // controls are added.
+            // The list or number box and button left by the previous call are disposed and
+            // removed before this call's controls are added.
+            for (int i = form.Controls.Count - 1; i >= 0; i--)
+                form.Controls[i].Dispose();
             form.Controls.Clear();
             form.Controls.Add(buttonOk);
         }
