@@ -372,8 +372,10 @@ namespace complexTool
             for (int i = 0; i < fs_i.Length; i++)
             {
                 fs_i[i] = (int)(500 * Math.Pow(2, i) * n / fs);
-                // A zero magnitude gives negative infinity here.
+                // A zero magnitude would give negative infinity here, so, as in getMinimumPhase,
+                // it counts as 0 dB.
                 double vv = 20 * Math.Log10(cplxN.Mag(friTemp[fs_i[i]].amp));
+                if (double.IsNegativeInfinity(vv)) vv = 0;
                 sum += vv;
             }
             sum = Math.Round(sum / 4);
