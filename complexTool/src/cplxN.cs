@@ -48,20 +48,18 @@ namespace complexTool
         }
 
         /// <summary>
-        /// Complex quotient (A+Bi)/(C+Di). The local named img holds the real part and the local
-        /// named real holds the imaginary part. The constructor receives them in that order, so the
-        /// returned value is still correct.
+        /// Complex quotient (A+Bi)/(C+Di).
         /// </summary>
         public static cplxN operator /(cplxN c1, cplxN c2)
         {
-            double img = 0, real = 0;
+            double real = 0, img = 0;
             double A = c1.real, B = c1.img, C = c2.real, D = c2.img;
-            img = (A * C + B * D) / (C * C + D * D);
-            real = (B * C - A * D) / (C * C + D * D);
+            real = (A * C + B * D) / (C * C + D * D);
+            img = (B * C - A * D) / (C * C + D * D);
             // A zero divisor yields 0+0i instead of NaN components.
             if (C == 0 && D == 0)
-                img = real = 0;
-            return new cplxN(img, real);
+                real = img = 0;
+            return new cplxN(real, img);
         }
 
         public static cplxN operator +(cplxN c1, cplxN c2)
@@ -91,8 +89,7 @@ namespace complexTool
 
         public static double Phs(cplxN complexN)
         {
-            double result = Math.Atan2(complexN.img, complexN.real);
-            return result;
+            return Math.Atan2(complexN.img, complexN.real);
         }
 
         /// <summary>
@@ -103,12 +100,12 @@ namespace complexTool
         {
             int N = IR.Length;
 
-            cplxN[] noteIR = new cplxN[N];
+            cplxN[] complexIR = new cplxN[N];
             for (int i = 0; i < N; i++)
             {
-                noteIR[i] = new cplxN(IR[i], 0);
+                complexIR[i] = new cplxN(IR[i], 0);
             }
-            return cut2Half(FFT(noteIR, fs, r));
+            return cut2Half(FFT(complexIR, fs, r));
         }
 
         /// <summary>
@@ -268,8 +265,7 @@ namespace complexTool
                 amps[i] = amps[n - i];
             }
 
-            double[] result = hilbertTF(amps, fs, 0);
-            return result;
+            return hilbertTF(amps, fs, 0);
         }
 
         public static freqRealImg[] cut2Half(freqRealImg[] input)
@@ -374,11 +370,11 @@ namespace complexTool
                 fs_i[i] = (int)(500 * Math.Pow(2, i) * n / fs);
                 // A zero magnitude would give negative infinity here, so, as in getMinimumPhase,
                 // it counts as 0 dB.
-                double vv = 20 * Math.Log10(cplxN.Mag(friTemp[fs_i[i]].amp));
-                if (double.IsNegativeInfinity(vv)) vv = 0;
-                sum += vv;
+                double dB = 20 * Math.Log10(cplxN.Mag(friTemp[fs_i[i]].amp));
+                if (double.IsNegativeInfinity(dB)) dB = 0;
+                sum += dB;
             }
-            sum = Math.Round(sum / 4);
+            sum = Math.Round(sum / fs_i.Length);
             return (int)sum;
         }
 
@@ -402,8 +398,7 @@ namespace complexTool
         /// </summary>
         public static double calculateBW(double q)
         {
-            double bw = Math.Log10(1 + 0.5 / q / q + Math.Sqrt(Math.Pow(2 + 1 / q / q, 2) / 4 - 1)) / Math.Log10(2);
-            return bw;
+            return Math.Log10(1 + 0.5 / q / q + Math.Sqrt(Math.Pow(2 + 1 / q / q, 2) / 4 - 1)) / Math.Log10(2);
         }
 
         /// <summary>
@@ -413,8 +408,7 @@ namespace complexTool
         public static double calculateQ(double bw)
         {
             double q = Math.Pow(2, bw);
-            double result = Math.Sqrt(q) / (q - 1);
-            return result;
+            return Math.Sqrt(q) / (q - 1);
         }
 
         /// <summary>
