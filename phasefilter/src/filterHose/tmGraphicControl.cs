@@ -7,7 +7,7 @@ namespace filterHose
 {
     public class tmGraphicControl : Form
     {
-        private int pi;
+        private int id;
 
         private Form1 frm1;
 
@@ -56,7 +56,7 @@ namespace filterHose
         {
             this.InitializeComponent();
             this.frm1 = frm;
-            this.pi = index;
+            this.id = index;
             this.maxTime = (decimal)mt;
             this.maxAmp = (decimal)ma;
             this.setupFormValues();
@@ -72,16 +72,16 @@ namespace filterHose
             // Maximum must be set before Value, or NumericUpDown throws when the value falls
             // outside its range. Seconds become ms, e.g. 0.5 s gives 500.
             this.nud_t0.Maximum = (this.nud_t1.Maximum = this.maxTime * 1000);
-            this.nud_t0.Value = (decimal)this.dcs[this.pi].XMin * 1000;
-            this.nud_t1.Value = (decimal)this.dcs[this.pi].XMax * 1000;
+            this.nud_t0.Value = (decimal)this.dcs[this.id].XMin * 1000;
+            this.nud_t1.Value = (decimal)this.dcs[this.id].XMax * 1000;
             this.nudMaxAmp.Maximum = (this.nudMinAmp.Maximum = this.maxAmp);
             // The amplitude range is symmetric, ±maxAmp.
             this.nudMinAmp.Minimum = (this.nudMaxAmp.Minimum = -this.maxAmp);
-            this.nudMaxAmp.Value = (decimal)this.dcs[this.pi].Y1Max;
-            this.nudMinAmp.Value = (decimal)this.dcs[this.pi].Y1Min;
+            this.nudMaxAmp.Value = (decimal)this.dcs[this.id].Y1Max;
+            this.nudMinAmp.Value = (decimal)this.dcs[this.id].Y1Min;
             // Five steps span 0 to maxAmp, e.g. maxAmp 2 gives 0.4.
             this.nudMaxAmp.Increment = (this.nudMinAmp.Increment = this.maxAmp / 5);
-            this.btn_Color.BackColor = this.dcs[this.pi].Y1Color;
+            this.btn_Color.BackColor = this.dcs[this.id].Y1Color;
         }
 
         private void refreshGraph()
@@ -96,12 +96,12 @@ namespace filterHose
                 return;
             }
             // Min/Max allow the two bounds to cross. ms go back to seconds, e.g. 250 gives 0.25.
-            this.dcs[this.pi].XMin = (float)(float)System.Math.Min(this.nud_t0.Value, this.nud_t1.Value) / 1000f;
-            this.dcs[this.pi].XMax = (float)(float)System.Math.Max(this.nud_t0.Value, this.nud_t1.Value) / 1000f;
-            this.dcs[this.pi].Y1Max = (float)(float)System.Math.Max(this.nudMaxAmp.Value, this.nudMinAmp.Value);
-            this.dcs[this.pi].Y1Min = (float)(float)System.Math.Min(this.nudMaxAmp.Value, this.nudMinAmp.Value);
-            this.frm1.updateMatrix_Time(this.pi);
-            this.frm1.Draw2Screen(this.pi);
+            this.dcs[this.id].XMin = (float)System.Math.Min(this.nud_t0.Value, this.nud_t1.Value) / 1000f;
+            this.dcs[this.id].XMax = (float)System.Math.Max(this.nud_t0.Value, this.nud_t1.Value) / 1000f;
+            this.dcs[this.id].Y1Max = (float)System.Math.Max(this.nudMaxAmp.Value, this.nudMinAmp.Value);
+            this.dcs[this.id].Y1Min = (float)System.Math.Min(this.nudMaxAmp.Value, this.nudMinAmp.Value);
+            this.frm1.updateMatrix_Time(this.id);
+            this.frm1.Draw2Screen(this.id);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace filterHose
             this.nud_t1.Value = this.nud_t1.Maximum;
             this.nudMaxAmp.Value = this.nudMaxAmp.Maximum;
             this.nudMinAmp.Value = this.nudMinAmp.Minimum;
-            this.btn_Color.BackColor = (this.dcs[this.pi].Y1Color = System.Drawing.Color.Blue);
+            this.btn_Color.BackColor = (this.dcs[this.id].Y1Color = System.Drawing.Color.Blue);
             this.safe2Go = true;
             this.refreshGraph();
         }
@@ -137,7 +137,7 @@ namespace filterHose
             {
                 return;
             }
-            this.btn_Color.BackColor = (this.dcs[this.pi].Y1Color = this.colorDialog1.Color);
+            this.btn_Color.BackColor = (this.dcs[this.id].Y1Color = this.colorDialog1.Color);
 
             this.refreshGraph();
         }
