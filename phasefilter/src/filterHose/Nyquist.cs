@@ -607,7 +607,7 @@ namespace filterHose {
             MagColor = frm1.dcs[id].Y1Color;
             PhsColor = frm1.dcs[id].Y2Color;
             updateNyquistMatrix();
-            SetupTriognoAndDraw();
+            SetupTrigonoAndDraw();
         }
 
         /// <summary>
@@ -647,7 +647,7 @@ namespace filterHose {
         /// The marker frequency is snapped to an actual bin before drawing, so the arrow and the
         /// number box agree.
         /// </summary>
-        private void SetupTriognoAndDraw() {
+        private void SetupTrigonoAndDraw() {
             dcPascal.ShowTrigonometric = dcdB.ShowTrigonometric = cb_trigonometricShowLine.Checked;
             SetTrigonoFreqIncrement();
             if (ds.PointArray.Length != 0) {
@@ -722,8 +722,7 @@ namespace filterHose {
             double deltaHz = Math.Pow(10, ds.PointArray[0, 2].X) - Math.Pow(10, ds.PointArray[0, 1].X);
             // The result is not clamped, so a frequency above the last bin gives an index past the
             // array end.
-            int indexOfFreq = (int)Math.Round((double)(freq / deltaHz));
-            return indexOfFreq;
+            return (int)Math.Round(freq / deltaHz);
         }
 
         private void updateNyquistMatrix() {
@@ -787,7 +786,7 @@ namespace filterHose {
         }
 
         private void cb_trigonometricShowLine_CheckedChanged(object sender, EventArgs e) {
-            SetupTriognoAndDraw();
+            SetupTrigonoAndDraw();
         }
 
         private void cb_displayAllNyquist_CheckedChanged(object sender, EventArgs e) {
@@ -868,7 +867,6 @@ namespace filterHose {
         }
 
         private void SaveEMF(string fileName) {
-            polarTools.DrawChart dc = new polarTools.DrawChart();
             // EMF export draws afresh into a file-backed metafile of imageSize. Disposing it
             // completes the file.
             using (Graphics g = this.CreateGraphics())
@@ -920,10 +918,10 @@ namespace filterHose {
         }
 
         private void label2_Click(object sender, EventArgs e) {
-            openBrower();
+            openBrowser();
         }
 
-        private void openBrower() {
+        private void openBrowser() {
             var sInfo = new ProcessStartInfo("http://www.partner-site.example");
             try {
                 Process.Start(sInfo);
@@ -933,7 +931,7 @@ namespace filterHose {
         }
 
         private void pictureBox1_Click(object sender, EventArgs e) {
-            openBrower();
+            openBrowser();
         }
 
     }
