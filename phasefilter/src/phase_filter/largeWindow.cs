@@ -68,20 +68,20 @@ namespace phase_filter
 
             // マウス位置に値を表示
 
-            // diminsion of the drawing area
+            // dimension of the drawing area
             float width = plotPanel.Width;
             float height = plotPanel.Height;
             // offset of the graph
-            float x_offset = dcs[id].XOffsetL * 2;
-            float y_offset = dcs[id].XOffsetR * 2;
-            float y2_offset = dcs[id].YOffsetT * 2;
-            float y3_offset = dcs[id].YOffsetB * 2;
+            float left_offset = dcs[id].XOffsetL * 2;
+            float right_offset = dcs[id].XOffsetR * 2;
+            float top_offset = dcs[id].YOffsetT * 2;
+            float bottom_offset = dcs[id].YOffsetB * 2;
             // dimension of the graph box (remove graph offset)
-            float G_width = width - x_offset - y_offset;
-            float G_height = height - y2_offset - y3_offset;
+            float G_width = width - left_offset - right_offset;
+            float G_height = height - top_offset - bottom_offset;
 
             // out of graph area
-            if (x < x_offset || x > width - y_offset || y < y2_offset || y > height - y3_offset)
+            if (x < left_offset || x > width - right_offset || y < top_offset || y > height - bottom_offset)
             {
                 // Outside the box the reading is cleared, so a left click there shows an empty
                 // tooltip.
@@ -91,7 +91,7 @@ namespace phase_filter
 
             // Screen y grows downward, so y is flipped to measure up from the bottom edge of the
             // graph box. The pixel then sits in box coordinates with the origin at the lower-left.
-            Point3 p = new Point3(x - x_offset, (height - y) - y3_offset, 0, 1);
+            Point3 p = new Point3(x - left_offset, (height - y) - bottom_offset, 0, 1);
             // display cursor coordinates
             if (id % 2 == 1)
             {
@@ -99,13 +99,13 @@ namespace phase_filter
                 // with XMin=10, XMax=10000 and G_width=600, each pixel spans 3/600 = 0.005
                 // decades. x=300 then reads 10^(1+1.5) ≈ 316.2Hz.
                 Matrix3 m = Matrix3.Scale3(
-                    (float)((Math.Log10(dcs[id].XMax / dcs[id].XMin)) / (double)G_width),
+                    (float)(Math.Log10(dcs[id].XMax / dcs[id].XMin) / G_width),
                     (float)((dcs[id].Y1Max - dcs[id].Y1Min) / (double)G_height),
                     1
                 );
 
                 Matrix3 m2 = Matrix3.Scale3(
-                    (float)((Math.Log10(dcs[id].XMax / dcs[id].XMin)) / (double)G_width),
+                    (float)(Math.Log10(dcs[id].XMax / dcs[id].XMin) / G_width),
                     (float)((dcs[id].Y2Max - dcs[id].Y2Min) / (double)G_height),
                     1
                 );
@@ -144,12 +144,12 @@ namespace phase_filter
 
                 Point3 p1 = p * m * mm;
 
-                double ms = p1.X;
-                // ms holds seconds and is shown times 1000. Sample numbers start at 1. For
-                // example, with fs=48000, 0.001 s gives sample 49.
-                int smp_cnt = (int)(ms * fs) + 1;
+                double seconds = p1.X;
+                // The time is shown in ms. Sample numbers start at 1. For example, with
+                // fs=48000, 0.001 s gives sample 49.
+                int smp_cnt = (int)(seconds * fs) + 1;
                 lsb_mouse.Text = "Cursor: " +
-                    (ms * 1000).ToString("0.0") + "ms " + "(Sample #=" + smp_cnt + "), " +
+                    (seconds * 1000).ToString("0.0") + "ms " + "(Sample #=" + smp_cnt + "), " +
                     "Level=" + p1.Y.ToString("f4");
             }
         } // plotPanel_MouseMove(object, MouseEventArgs)
