@@ -40,11 +40,11 @@ namespace polarTools
                     width = 4;
                     // For bwIndex 3 and 4 the centre bin also moves up by width, e.g. fIndex 2
                     // with width 4 gives bin 2 * 4 * 2 + 4 = 20.
-                    fIndexB = fIndex * width * 2 + 4;
+                    fIndexB = fIndex * width * 2 + width;
                     break;
                 case 4:
                     width = 12;
-                    fIndexB = fIndex * width * 2 + 12;
+                    fIndexB = fIndex * width * 2 + width;
                     break;
             }
             var magMatrixAtCustomFreq = new double[magMatrix.GetLength(0), magMatrix.GetLength(1)];
@@ -90,13 +90,13 @@ namespace polarTools
                     for (int j = 0; j < magMatrix.GetLength(1); j++) // columns - prl 
                     {
                         // A value equal to maxMag gives 0 dB and maps to radius 1.
-                        double test = magMatrixAtCustomFreq[i, j] / maxMag;
-                        double test2 = 20 * Math.Log10(test);
+                        double ratio = magMatrixAtCustomFreq[i, j] / maxMag;
+                        double level = 20 * Math.Log10(ratio);
                         // Clamping at MinGraph keeps the radius at or above 0; with MinGraph -40,
                         // a -10 dB value gives (-40 + 10) / -40 = 0.75.
-                        test2 = Math.Max((float)test2,MinGraph);
-                        test2 = (MinGraph - test2) / MinGraph;
-                        magMatrixAtCustomFreq[i, j] = test2;
+                        level = Math.Max((float)level,MinGraph);
+                        level = (MinGraph - level) / MinGraph;
+                        magMatrixAtCustomFreq[i, j] = level;
                     }
                 }
             }
