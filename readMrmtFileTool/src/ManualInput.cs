@@ -211,8 +211,8 @@ namespace readMrmtFileTool
             MessageBox.Show("Please check input data at Row " + (x + 1), this.Text);
         }
 
-        //將裡指定的 start 與 end 外插至 targetF
-        cplxN extrapolation(freqRealImg start, freqRealImg end, double targetF)
+        // The value at targetF, interpolated between start and end.
+        cplxN interpolation(freqRealImg start, freqRealImg end, double targetF)
         {
             var startF = start.freq;
             // A start at 0 Hz is treated as 1 Hz, since log(0) would give an undefined fraction.
@@ -358,7 +358,7 @@ namespace readMrmtFileTool
                             // stands instead of being interpolated.
                             if (Math.Abs(fRImag[fromIdx].freq - outF) < 1) outValue = fRImag[fromIdx].amp;
                             else if (Math.Abs(fRImag[fromIdx + 1].freq - outF) < 1) outValue = fRImag[fromIdx + 1].amp;
-                            else outValue = extrapolation(fRImagPhs[fromIdx], fRImagPhs[fromIdx + 1], outF);
+                            else outValue = interpolation(fRImagPhs[fromIdx], fRImagPhs[fromIdx + 1], outF);
                             fRITarget[targetIdx] = new freqRealImg(outF, outValue);
                             outF = deltaf * ++targetIdx;
                             break;

@@ -50,7 +50,7 @@ namespace readMrmtFileTool
             result = Math.Min(result, max);
             numeric.Value = result;
             numeric.DecimalPlaces = 1;
-            numeric.Increment = (decimal)0.5;
+            numeric.Increment = 0.5m;
             numeric.Size = new Size(50, 20);
             numeric.Location = new Point((form.Width - numeric.Width) / 2, 16);
 
